@@ -1,0 +1,9 @@
+namespace QuareZo.Revit.SmartSelect
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    class GlobalConstantsSS
+    {
+    }
+}
