@@ -1,5 +1,6 @@
 using Autodesk.Revit.DB;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace QuareZo.ElementExtentions.StorageClasses
 {
@@ -73,6 +74,29 @@ namespace QuareZo.ElementExtentions.StorageClasses
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Every family instance that stands in the related rooms and spaces; with familyFilter only
+        /// those of an inserted instance's family, with typeFilter only those of its type.
+        /// </summary>
+        public List<FamilyInstance> GetAllFamilyInstancesInSpatialElements(bool familyFilter, bool typeFilter)
+        {
+            Document document = Items.FirstOrDefault()?.InsertedElement?.Document;
+            if (document == null)
+            {
+                return new List<FamilyInstance>();
+            }
+            var spatialIds = new HashSet<ElementId>(Items.Where(i => i.RelatedElement != null).Select(i => i.RelatedElement.Id));
+            List<FamilyInstance> inserted = Items.Select(i => i.InsertedElement).OfType<FamilyInstance>().ToList();
+            var familyIds = new HashSet<ElementId>(inserted.Select(i => i.Symbol.Family.Id));
+            var typeIds = new HashSet<ElementId>(inserted.Select(i => i.GetTypeId()));
+
+            return new FilteredElementCollector(document).OfClass(typeof(FamilyInstance)).Cast<FamilyInstance>()
+                .Where(i => (i.Room != null && spatialIds.Contains(i.Room.Id)) || (i.Space != null && spatialIds.Contains(i.Space.Id)))
+                .Where(i => !familyFilter || familyIds.Contains(i.Symbol.Family.Id))
+                .Where(i => !typeFilter || typeIds.Contains(i.GetTypeId()))
+                .ToList();
         }
     }
 }

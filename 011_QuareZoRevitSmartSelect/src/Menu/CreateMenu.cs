@@ -19,6 +19,8 @@ using mui = Ac.Mui;
 
 namespace QuareZo.Revit.SmartSelect.Menu
 {
+    using Resources = QuareZo.Revit.SmartSelect.Properties.Resources;
+
     internal class CreateMenu
     {
         /// <summary>

@@ -9,6 +9,8 @@ using Ac.Mui;
 
 namespace QuareZo.Revit.SmartSelect.Menu
 {
+    using Resources = QuareZo.Revit.SmartSelect.Properties.Resources;
+
     /// <summary>
     /// MarshalByRefObject lets the host call this across an application-domain boundary.
     /// </summary>

@@ -1,0 +1,9 @@
+namespace QuareZo.BimCore
+{
+    /// <summary>
+    /// Holds no state; creating one loads the assembly that holds it.
+    /// </summary>
+    public class BimCorePreload
+    {
+    }
+}
