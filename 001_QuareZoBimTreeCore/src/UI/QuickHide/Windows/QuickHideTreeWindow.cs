@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
+using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
+using QuareZo.BimTreeCore.UI.QuickHide.Models;
 
 namespace QuareZo.BimTreeCore.UI.QuickHide.Windows
 {
@@ -25,7 +28,12 @@ namespace QuareZo.BimTreeCore.UI.QuickHide.Windows
                 _instance = null;
         }
 
-        public IDockablePaneProvider QuickHideMainView { get; } = new QuickHideMainView();
+        /// <summary>
+        /// Revit registers the provider once per session, so every instance shares it.
+        /// </summary>
+        private static readonly QuickHideMainView MainView = new QuickHideMainView();
+
+        public IDockablePaneProvider QuickHideMainView => MainView;
 
         public QuickHideTreeWindow SetUIApplication(UIApplication uiApp)
         {
@@ -33,9 +41,35 @@ namespace QuareZo.BimTreeCore.UI.QuickHide.Windows
             return this;
         }
 
+        /// <summary>
+        /// Gives the pane the active document's elements by category, family and type; an element
+        /// without a family goes under its category with its type.
+        /// </summary>
         public QuickHideTreeWindow UpdateDocumentTree()
         {
-            throw new NotImplementedException();
+            Document document = _uiApp.ActiveUIDocument.Document;
+            var root = new ElementTreeNode(document.Title);
+            foreach (Element element in new FilteredElementCollector(document).WhereElementIsNotElementType())
+            {
+                if (element is Family || element.Category == null)
+                    continue;
+                ElementTreeNode node = root.Add(element.Category.Name, element.Id);
+                ElementType type = document.GetElement(element.GetTypeId()) as ElementType;
+                if (type is FamilySymbol symbol)
+                    node = node.Add(symbol.Family.Name, element.Id);
+                if (type != null)
+                    node.Add(type.Name, element.Id);
+            }
+            MainView.SetTree(root.Children);
+            return this;
+        }
+
+        /// <summary>
+        /// Selects the node's elements in the model; the pane calls it when a node is chosen.
+        /// </summary>
+        public void SelectElements(ElementTreeNode node)
+        {
+            _uiApp.ActiveUIDocument.Selection.SetElementIds(node.ElementIds);
         }
 
         /// <summary>
@@ -56,9 +90,22 @@ namespace QuareZo.BimTreeCore.UI.QuickHide.Windows
     /// </summary>
     public class QuickHideMainView : IDockablePaneProvider
     {
+        /// <summary>
+        /// The tree that the pane shows.
+        /// </summary>
+        public IList<ElementTreeNode> Tree { get; private set; } = new List<ElementTreeNode>();
+
+        internal event Action TreeChanged;
+
+        internal void SetTree(IList<ElementTreeNode> tree)
+        {
+            Tree = tree;
+            TreeChanged?.Invoke();
+        }
+
         public void SetupDockablePane(DockablePaneProviderData data)
         {
-            data.FrameworkElement = new Model.NavigationTreeView();
+            data.FrameworkElement = QuickHidePaneView.Create(this);
         }
     }
 }
