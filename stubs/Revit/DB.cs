@@ -15,7 +15,6 @@ namespace Autodesk.Revit.DB
         public ElementId(long value) { Value = value; }
 
         public long Value { get; }
-        public int IntegerValue => (int)Value;
 
         public bool Equals(ElementId other) => other is not null && other.Value == Value;
         public override bool Equals(object obj) => Equals(obj as ElementId);
@@ -31,20 +30,12 @@ namespace Autodesk.Revit.DB
         public ElementId ElementId { get; }
     }
 
-    public class ElementSet : IEnumerable<Element>
+    public class ElementSet
     {
-        private readonly List<Element> _items = new List<Element>();
-        public void Insert(Element element) => _items.Add(element);
-        public IEnumerator<Element> GetEnumerator() => _items.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
-    public class CategorySet : IEnumerable<Category>
+    public class CategorySet
     {
-        private readonly List<Category> _items = new List<Category>();
-        public void Insert(Category category) => _items.Add(category);
-        public IEnumerator<Category> GetEnumerator() => _items.GetEnumerator();
-        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
 
     public class Category
@@ -160,10 +151,8 @@ namespace Autodesk.Revit.DB
     public class ConnectorSet : IEnumerable<Connector>
     {
         private readonly List<Connector> _items = new List<Connector>();
-        public int Size => _items.Count;
         public bool IsEmpty => _items.Count == 0;
         public void Insert(Connector connector) { if (!_items.Contains(connector)) _items.Add(connector); }
-        public void Erase(Connector connector) => _items.Remove(connector);
         public IEnumerator<Connector> GetEnumerator() => _items.ToList().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
     }
