@@ -42,7 +42,7 @@ namespace QuareZo.Revit.SmartSelect.Tests
 
             DockablePane pane = new UIApplication(application, null).GetDockablePane(QuickHideTreeWindow.PaneId);
             Assert.Equal("Select & Hide", pane.Title);
-            Assert.Null(pane.Provider is QuickHideMainView ? null : "not the Select & Hide view");
+            Assert.IsType<QuickHideMainView>(pane.Provider);
         }
 
         [Fact]
