@@ -242,6 +242,7 @@ namespace Autodesk.Revit.DB
         private readonly Document _document;
         public Transaction(Document document) { _document = document; }
         public TransactionStatus Status { get; private set; }
+        public TransactionStatus GetStatus() => Status;
 
         public TransactionStatus Start(string name)
         {

@@ -54,7 +54,7 @@ namespace QuareZo.Revit.SmartSelect.Tests
 
             var menu = new DocableAppLauncher().CreateDocableAplicationMenus(uiApp);
 
-            Assert.Equal(new[] { "Select & Hide", "Quick Select" }, menu.MenuGroups.Select(g => g.Definition.Text));
+            Assert.Equal(new[] { "Select & Hide", "Quick Select", "Help" }, menu.MenuGroups.Select(g => g.Definition.Text));
             Assert.Equal(typeof(cQuickHide).FullName, Assert.Single(menu.MenuGroups[0].MenuItems).ClassName);
             Assert.Equal(new[]
             {
@@ -62,6 +62,7 @@ namespace QuareZo.Revit.SmartSelect.Tests
                 "Select Elements In Room/Space (Same Family Type as Selected)", "Select Elements In System",
                 "Select System Without Ends", "Select System Ends", "Filter Elements"
             }, menu.MenuGroups[1].MenuItems.Select(i => i.Text));
+            Assert.Equal(new[] { typeof(commandEHelp).FullName, typeof(commandAbout).FullName }, menu.MenuGroups[2].MenuItems.Select(i => i.ClassName));
 
             // The view handler was subscribed: the first view activation hides the shown pane.
             DockablePane pane = uiApp.GetDockablePane(QuickHideTreeWindow.PaneId);

@@ -92,7 +92,9 @@ namespace QuareZo.BimTreeCore.Converters
         }
 
         /// <summary>
-        /// Returns the element itself, not the value, so the binding source stays the row.
+        /// Returns the element itself, not the value, so the binding source stays the row. A write
+        /// that fails gives UnsetValue, so the binding marks the cell with a conversion error
+        /// instead of taking the edit as saved.
         /// </summary>
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
@@ -118,7 +120,7 @@ namespace QuareZo.BimTreeCore.Converters
                     }
                     catch (Exception ex)
                     {
-
+                        return DependencyProperty.UnsetValue;
                     }
                 }
                 // Family common parameters also flag the row as changed.

@@ -70,6 +70,7 @@ namespace QuareZo.Revit.SmartSelect.Core
 
         public void StartProtected()
         {
+            Transaction transaction = null;
             try
             {
                 // Starts as Failed so that an early return, an unmatched action or an exception
@@ -118,7 +119,7 @@ namespace QuareZo.Revit.SmartSelect.Core
                     // TransactionGroupName set by the calling command.
                     _transactionGroup = new TransactionGroup(this.document);
                     _transactionGroup.Start(TransactionGroupName);
-                    Transaction transaction = new Transaction(this.document);
+                    transaction = new Transaction(this.document);
                     transaction.Start(TransactionGroupName);
 
                     // command implementation
@@ -191,9 +192,14 @@ namespace QuareZo.Revit.SmartSelect.Core
                 Progress.Hide();
                 try
                 {
-                    // The group is null when an ICommandStart was used and may already be closed,
-                    // so a second failure here is ignored and the original exception is the one
-                    // shown.
+                    // A group cannot close while the transaction inside it is open, so that one is
+                    // rolled back first. Both are null when an ICommandStart was used and may already
+                    // be closed, so a second failure here is ignored and the original exception is
+                    // the one shown.
+                    if (transaction?.GetStatus() == TransactionStatus.Started)
+                    {
+                        transaction.RollBack();
+                    }
                     _transactionGroup.RollBack();
                 }
                 catch (Exception )

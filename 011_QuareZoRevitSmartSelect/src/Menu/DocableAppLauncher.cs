@@ -88,13 +88,13 @@ namespace QuareZo.Revit.SmartSelect.Menu
                 DockableMenuItem cAbout = new DockableMenuItem(typeof(commandAbout).FullName,
                     Localization.GetString(nameof(commandAbout)), path,
                     typeof(commandAbout).FullName, Resources.icon_16x16_about1);
-                // This help group is filled but never added to docableMenu.MenuGroups, so it does
-                // not appear in the menu that is returned.
+                // The help group is listed last, after Quick Select.
                 DocableMenuGroup buttonHelpGroup = new DocableMenuGroup();
                 buttonHelpGroup.Definition.Text = Localization.GetString("labelHelp","Help");
                 // Assign the menu items to the group
                 buttonHelpGroup.MenuItems.Add(cEHelp);
                 buttonHelpGroup.MenuItems.Add(cAbout);
+                docableMenu.MenuGroups.Add(buttonHelpGroup);
             }
             catch (Exception ex)
             {
