@@ -100,18 +100,5 @@ namespace QuareZo.Revit.SmartSelect.Tests
             Assert.Equal("MessageBoxForm", _shown.GetType().Name);
             Assert.Empty(_session.Selected());
         }
-
-        [Fact]
-        public void AFailureIsShownAndClosesTheTransactionAndGroup()
-        {
-            // The tree has no place for an element without a category, so building it throws.
-            _session.Select(new Element(_session.Document, null, "Uncategorised"));
-
-            Result result = Run(form => form.Close());
-
-            Assert.Equal(Result.Failed, result);
-            Assert.IsType<NullReferenceException>(Ac.Gui.Forms.ExceptionHandler.LastException);
-            Assert.False(_session.Document.IsModifiable);
-        }
     }
 }

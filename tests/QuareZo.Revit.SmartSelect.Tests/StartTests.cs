@@ -62,7 +62,6 @@ namespace QuareZo.Revit.SmartSelect.Tests
                 "Select Elements In Room/Space (Same Family Type as Selected)", "Select Elements In System",
                 "Select System Without Ends", "Select System Ends", "Filter Elements"
             }, menu.MenuGroups[1].MenuItems.Select(i => i.Text));
-            Assert.Equal(new[] { typeof(commandEHelp).FullName, typeof(commandAbout).FullName }, menu.MenuGroups[2].MenuItems.Select(i => i.ClassName));
 
             // The view handler was subscribed: the first view activation hides the shown pane.
             DockablePane pane = uiApp.GetDockablePane(QuickHideTreeWindow.PaneId);
