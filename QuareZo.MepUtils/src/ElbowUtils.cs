@@ -14,9 +14,9 @@ namespace QuareZo.MepUtils
                 {
                     // Only family instances whose MEP model is a MechanicalFitting can qualify;
                     // other instances fall through to false.
-                    if (fi.MEPModel is MechanicalFitting j)
+                    if (fi.MEPModel is MechanicalFitting fitting)
                     {
-                        if(j.PartType == PartType.Elbow)
+                        if(fitting.PartType == PartType.Elbow)
                         {
                             return true;
                         }

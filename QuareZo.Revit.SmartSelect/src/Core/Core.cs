@@ -221,13 +221,13 @@ namespace QuareZo.Revit.SmartSelect.Core
             try
             {
                 string uniqueUserId = uiApp.Application.LoginUserId;
-                string ma4Tag = "<GA4_MEASUREMENT_ID>";
-                string mp4Secret = "<GA4_API_SECRET>";
+                string measurementId = "<GA4_MEASUREMENT_ID>";
+                string apiSecret = "<GA4_API_SECRET>";
                 string revitVersion = uiApp.Application.VersionNumber;
-                string productShortNameName = "SmartSelect";
+                string productShortName = "SmartSelect";
                 string addInVersion = CurrentPackage.Package.VersionMinor.ToString();
 
-                QuareZo.DataAnalytics.GoogleAnalytics.Ga4Helper.InitializeGA4Tracking(uniqueUserId, ma4Tag, mp4Secret, revitVersion, productShortNameName, addInVersion);
+                QuareZo.DataAnalytics.GoogleAnalytics.Ga4Helper.InitializeGA4Tracking(uniqueUserId, measurementId, apiSecret, revitVersion, productShortName, addInVersion);
             }
             catch { }
         }
@@ -348,7 +348,7 @@ namespace QuareZo.Revit.SmartSelect.Core
                 
                 if (refs.Count == 0)
                 {
-                    Element element = PromptUserToSelectSingleElement2(uiApp) as Element;
+                    Element element = PromptUserToSelectSingleElement(uiApp) as Element;
                     if (element != default)
                     {
                         refs.Add(element);
@@ -371,7 +371,7 @@ namespace QuareZo.Revit.SmartSelect.Core
         /// PickObject throws when the user cancels. That exception is swallowed and null is
         /// returned.
         /// </summary>
-        private static Element PromptUserToSelectSingleElement2(UIApplication uiApp)
+        private static Element PromptUserToSelectSingleElement(UIApplication uiApp)
         {
             string errorMsg = Localization.GetString("globalCaptionSelectElement");
             try

@@ -57,30 +57,30 @@ namespace QuareZo.Revit.SmartSelect.Menu
 
                 // Holds the six quick-select commands plus the filter command, in the same order
                 // as the ribbon drop-down.
-                DocableMenuGroup buttonStreamlineGroup = new DocableMenuGroup();
-                buttonStreamlineGroup.Definition.Text = Localization.GetString("labelQuickSelect","Quick Select");
+                DocableMenuGroup buttonQuickSelectGroup = new DocableMenuGroup();
+                buttonQuickSelectGroup.Definition.Text = Localization.GetString("labelQuickSelect","Quick Select");
                 
                 // Assign the menu items to the group
-                buttonStreamlineGroup.MenuItems.Add(cSelectElementsRoomSpace);
-                buttonStreamlineGroup.MenuItems.Add(cSelectElementsRoomSpaceByFamily);
-                buttonStreamlineGroup.MenuItems.Add(cSelectElementsRoomSpaceByType);
-                buttonStreamlineGroup.MenuItems.Add(cSelectElementsSystem);
-                buttonStreamlineGroup.MenuItems.Add(cSelectElementsSystemWithoutEnds);
-                buttonStreamlineGroup.MenuItems.Add(cSelectElementsSystemEnds);
-                buttonStreamlineGroup.MenuItems.Add(cFilterElements);
+                buttonQuickSelectGroup.MenuItems.Add(cSelectElementsRoomSpace);
+                buttonQuickSelectGroup.MenuItems.Add(cSelectElementsRoomSpaceByFamily);
+                buttonQuickSelectGroup.MenuItems.Add(cSelectElementsRoomSpaceByType);
+                buttonQuickSelectGroup.MenuItems.Add(cSelectElementsSystem);
+                buttonQuickSelectGroup.MenuItems.Add(cSelectElementsSystemWithoutEnds);
+                buttonQuickSelectGroup.MenuItems.Add(cSelectElementsSystemEnds);
+                buttonQuickSelectGroup.MenuItems.Add(cFilterElements);
 
                 // Select & Hide forms a group of its own.
-                DocableMenuGroup buttonStreamlineGroup1 = new DocableMenuGroup();
-                buttonStreamlineGroup1.Definition.Text = Localization.GetString("labelSelectHide","Select & Hide");
+                DocableMenuGroup buttonSelectHideGroup = new DocableMenuGroup();
+                buttonSelectHideGroup.Definition.Text = Localization.GetString("labelSelectHide","Select & Hide");
                 DockableMenuItem cQuickHide = new DockableMenuItem(typeof(cQuickHide).FullName,
                     Localization.GetString("labelSelectHide", "Select & Hide"), path,
                                     typeof(cQuickHide).FullName);
-                buttonStreamlineGroup1.MenuItems.Add(cQuickHide);
+                buttonSelectHideGroup.MenuItems.Add(cQuickHide);
 
                 // Group order sets the display order: Select & Hide is listed first, then Quick
                 // Select.
-                docableMenu.MenuGroups.Add(buttonStreamlineGroup1);
-                docableMenu.MenuGroups.Add(buttonStreamlineGroup);
+                docableMenu.MenuGroups.Add(buttonSelectHideGroup);
+                docableMenu.MenuGroups.Add(buttonQuickSelectGroup);
 
                 DockableMenuItem cEHelp = new DockableMenuItem(typeof(commandEHelp).FullName,
                     Localization.GetString(nameof(commandEHelp)), path,
