@@ -23,8 +23,7 @@ namespace QuareZo.BimCore.Services.ElementProviders
         /// </summary>
         public List<Element> Provide(Document doc)
         {
-            var r = CollectorUtils.GetElementsOfCategoryClass(doc, _type);
-            return r;
+            return CollectorUtils.GetElementsOfCategoryClass(doc, _type);
         }
     }
 }

@@ -19,9 +19,8 @@ public static class ComboBoxRevitAttachedBehaviors
     {
         // A null value or a non-command value attaches nothing; each new command assigned adds
         // another one-shot handler.
-        if (depObj is FrameworkElement element && e.NewValue is ICommand)
+        if (depObj is FrameworkElement element && e.NewValue is ICommand command)
         {
-            ICommand command = e.NewValue as ICommand;
             element.Loaded += OnElementLoaded(element, command);
         }
     }

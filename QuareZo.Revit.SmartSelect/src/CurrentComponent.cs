@@ -91,7 +91,6 @@ namespace QuareZo.Revit.SmartSelect
                     System.Drawing.Image img = mainButton.LargeImage;
                     ImageUtils.AddUpdateImage(ref img, Properties.Resources.RecommendedUpdate32);
                     mainButton.LargeImage = new System.Drawing.Bitmap(img);
-                    update = true;
                 }
                 catch
                 {

@@ -112,9 +112,8 @@ namespace QuareZo.BimTreeCore.Converters
         {
             try
             {
-                var t = pi.Source;
                 // Each source and its F-prefixed variant share one colour.
-                switch (t)
+                switch (pi.Source)
                 {
                     case BimCore.Enums.ParameterSource.Shared:
                     case BimCore.Enums.ParameterSource.FShared:

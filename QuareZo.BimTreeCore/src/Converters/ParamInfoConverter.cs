@@ -57,9 +57,7 @@ namespace QuareZo.BimTreeCore.Converters
                         {
                             var v = BimElement?.AsElementAndDocInstance()?[Param];
 
-                            var vC = (Param as IParamInfo).ValueConverterFromApi;
-
-                            v = vC.Convert(v, true);
+                            v = Param.ValueConverterFromApi.Convert(v, true);
 
                             // The value is cached in ParameterValues under the parameter's Uid;
                             // the columns sort on this entry.

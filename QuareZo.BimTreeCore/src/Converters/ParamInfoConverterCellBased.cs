@@ -35,16 +35,12 @@ namespace QuareZo.BimTreeCore.Converters
                         if(_dataGridCell.DataContext is BimCore.Models.BimElement.IBimElement)
                         {
                             var bimElement = _dataGridCell.DataContext as BimCore.Models.BimElement.IBimElement;
-                            var pI = param as IParamInfo;
-
-                            var pVC = pI.ValueConverterFromApi;
+                            var pVC = param.ValueConverterFromApi;
 
                             var p = ((IValueProvider<Autodesk.Revit.DB.Element, object>)param.ParameterProvider).Provide(
                                 bimElement?.E);
 
-                            var value1 = pVC.Convert(p, true);
-
-                            return value1;
+                            return pVC.Convert(p, true);
                         }
                     }
                 }

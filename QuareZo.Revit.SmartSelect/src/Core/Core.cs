@@ -348,7 +348,7 @@ namespace QuareZo.Revit.SmartSelect.Core
                 
                 if (refs.Count == 0)
                 {
-                    Element element = PromptUserToSelectSingleElement(uiApp) as Element;
+                    Element element = PromptUserToSelectSingleElement(uiApp);
                     if (element != default)
                     {
                         refs.Add(element);
@@ -373,13 +373,12 @@ namespace QuareZo.Revit.SmartSelect.Core
         /// </summary>
         private static Element PromptUserToSelectSingleElement(UIApplication uiApp)
         {
-            string errorMsg = Localization.GetString("globalCaptionSelectElement");
             try
             {
                 Reference element = uiApp.ActiveUIDocument.Selection.PickObject(ObjectType.Element);
                 if (element != default)
                 {
-                    return uiApp.ActiveUIDocument.Document.GetElement(element) as Element;
+                    return uiApp.ActiveUIDocument.Document.GetElement(element);
                 }
                 return default;
             }

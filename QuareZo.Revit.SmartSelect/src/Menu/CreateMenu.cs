@@ -1,5 +1,4 @@
 using System.Reflection;
-using AcC = QuareZo.Revit.SmartSelect.Commands;
 using System;
 using QuareZo.Revit.SmartSelect.Commands;
 using QuareZo.Wpf.Extensions;
@@ -152,18 +151,17 @@ namespace QuareZo.Revit.SmartSelect.Menu
         {
             try
             {
-                // These instances are never used; making them loads their assemblies before the
-                // pane view is built.
-                WpfStylesPreload temp1 = new WpfStylesPreload();
-                QuareZo.TreeListViewControl.TreeListViewControlHack temp3 = new TreeListViewControlHack(); // to preload the assembly bytes 
-                BimCorePreload temp4 = new BimCorePreload(); // to preload the assembly bytes 
-                BimTreeCoreHack temp5 = new BimTreeCoreHack();
+                // Making these instances loads their assemblies before the pane view is built.
+                new WpfStylesPreload();
+                new TreeListViewControlHack(); // to preload the assembly bytes 
+                new BimCorePreload(); // to preload the assembly bytes 
+                new BimTreeCoreHack();
 
 
             // The handler frees the pane's window instance when the pane is hidden.
             application.DockableFrameVisibilityChanged +=
                 ApplicationOnDockableFrameVisibilityChanged;
-            (application as UIControlledApplication).RegisterDockablePane(QuickHideTreeWindow.PaneId,
+            application.RegisterDockablePane(QuickHideTreeWindow.PaneId,
                 Ac.Mui.Localization.GetString("labelSelectHide", "Select & Hide") ?? "",
                 QuickHideTreeWindow.GetInstance().QuickHideMainView);
             }

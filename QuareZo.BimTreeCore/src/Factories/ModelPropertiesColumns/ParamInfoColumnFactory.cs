@@ -25,8 +25,7 @@ namespace QuareZo.BimTreeCore.Factories.ModelPropertiesColumns
         {
             try
             {
-                var res = _chainedColumnCreationRules?.Construct(pI);
-                return res == null ? null : res;
+                return _chainedColumnCreationRules?.Construct(pI);
             }
             catch
             {

@@ -44,8 +44,7 @@ namespace QuareZo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
                 return CreateColumn(pI);
             }
 
-            var res = Next?.Construct(pI);
-            return res == null ? null : res;
+            return Next?.Construct(pI);
         }
 
         /// <summary>
@@ -58,14 +57,12 @@ namespace QuareZo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
 
             // The mode comes from the provider per parameter, so read-only parameters can be given
             // a one-way binding.
-            var bm = _bindingModeProvider.Provide(pI);
-
             Binding b = new Binding
             {
                 ConverterParameter = pI,
                 Converter = new ParamInfoConverter(_docH, _taskExecutor) { Param = pI },
                 Path = new PropertyPath(".", new object[0]),
-                Mode = bm,
+                Mode = _bindingModeProvider.Provide(pI),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
                 NotifyOnSourceUpdated = true,
                 NotifyOnTargetUpdated = true

@@ -45,8 +45,7 @@ namespace QuareZo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
         {
             if (CanConstruct.Invoke(pI)) { return CreateColumn(pI); }
 
-            var res = Next?.Construct(pI);
-            return res == null ? null : res; 
+            return Next?.Construct(pI);
         }
 
         private DataGridColumn CreateColumn(IParamInfo pI)

@@ -43,15 +43,12 @@ namespace QuareZo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
                 return CreateColumn(pI);
             }
 
-            var res = Next?.Construct(pI);
-            return res == null ? null : res;
+            return Next?.Construct(pI);
         }
 
         private DataGridColumn CreateColumn(IParamInfo pI)
         {
             DataGridTextColumn dgTC = new DataGridTextColumn();
-
-            var bm = _bindingModeProvider.Provide(pI);
 
             // Binds to the row item itself so the converter gets the element; PropertyChanged
             // pushes each keystroke back to the model.
@@ -60,7 +57,7 @@ namespace QuareZo.BimTreeCore.Factories.ModelPropertiesColumns.ChainedRules
                 ConverterParameter = pI,
                 Converter = new ParamInfoConverter(_docH, _taskExecutor) {Param = pI},
                 Path = new PropertyPath(".", new object[0]),
-                Mode = bm,
+                Mode = _bindingModeProvider.Provide(pI),
                 UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged,
                 NotifyOnSourceUpdated = true,
                 NotifyOnTargetUpdated = true
